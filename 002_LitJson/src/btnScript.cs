@@ -66,11 +66,10 @@ public class btnScript : MonoBehaviour
 			if ( Input.GetTouch(i).phase.Equals(TouchPhase.Began)) 
 			{
 				Ray ray = Camera.allCameras[Camera.allCameras.Length-1].ScreenPointToRay(Input.GetTouch(i).position);
-				if (Physics.Raycast(ray, out hit))
+				if (Physics.Raycast(ray, out hit) && hit.transform == transform)
 				{                       
-					// Only the hit object gets OnMouseDown, yet this button receives OnMouseEnter
-					// on any hit and OnMouseExit on a miss.
-					hit.transform.gameObject.SendMessage("OnMouseDown");
+					// Each button acts only on a touch that hits itself, and takes a miss as OnMouseExit.
+					transform.gameObject.SendMessage("OnMouseDown");
 					transform.gameObject.SendMessage("OnMouseEnter");
 				}else
 				{
@@ -103,7 +102,7 @@ public class btnScript : MonoBehaviour
 					transform.FindChild("plane1x1").renderer.material.color = Color.Lerp(Color.black, txtHLcolor, clicked*4);
 				}else
 				{
-					transform.FindChild("txt").renderer.material.color = Color.Lerp(txtColor, myCustomColor, clicked*4);
+					transform.FindChild("txt").renderer.material.color = Color.Lerp(txtcolor, myCustomColor, clicked*4);
 				}
 			}
 		}
