@@ -61,7 +61,7 @@ namespace UnityEngine
 
 	public enum KeyCode { Joystick1Button0, Joystick1Button1, Joystick1Button2, Joystick1Button3 }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began }
 
 	public struct Touch
 	{
