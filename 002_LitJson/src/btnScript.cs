@@ -66,10 +66,12 @@ public class btnScript : MonoBehaviour
 			if ( Input.GetTouch(i).phase.Equals(TouchPhase.Began)) 
 			{
 				Ray ray = Camera.allCameras[Camera.allCameras.Length-1].ScreenPointToRay(Input.GetTouch(i).position);
-				if (Physics.Raycast(ray, out hit) && hit.transform == transform)
+				if (Physics.Raycast(ray, out hit))
 				{                       
-					// Each button acts only on a touch that hits itself, and takes a miss as OnMouseExit.
-					transform.gameObject.SendMessage("OnMouseDown");
+					// Only the hit object gets OnMouseDown, yet this button receives OnMouseEnter
+					// on any hit and OnMouseExit on a miss.
+					if (hit.transform == transform)
+						hit.transform.gameObject.SendMessage("OnMouseDown");
 					transform.gameObject.SendMessage("OnMouseEnter");
 				}else
 				{
