@@ -10,9 +10,9 @@ public class FPS : UnityEngine.MonoBehaviour {
 	public virtual void Start() {
 		// Without a GUIText, the script disables itself so that Update never writes to a missing
 		// component.
-		if (!(bool)((UnityEngine.Object)this.guiText)) {
-			UnityEngine.MonoBehaviour.print((object)"FramesPerSecond needs a GUIText component!");
-			((UnityEngine.Behaviour)this).enabled = false;
+		if (!this.guiText) {
+			UnityEngine.MonoBehaviour.print("FramesPerSecond needs a GUIText component!");
+			this.enabled = false;
 			return;
 		}
 		this.timeleft = this.updateInterval;
@@ -25,7 +25,7 @@ public class FPS : UnityEngine.MonoBehaviour {
 		this.accum += UnityEngine.Time.timeScale / UnityEngine.Time.deltaTime;
 		++this.frames;
 		if (!(this.timeleft > 0)) {
-			this.guiText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("", ((float)this.accum / (float)this.frames).ToString("f2"));
+			this.guiText.text = (this.accum / this.frames).ToString("f2");
 			this.timeleft = this.updateInterval;
 			this.accum = 0;
 			this.frames = 0;
