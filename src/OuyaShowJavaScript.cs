@@ -7,34 +7,34 @@ public class OuyaShowJavaScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, 
 	public virtual void Awake() {
 		// Each listener registered here is unregistered in OnDestroy. Keep the two lists in step
 		// when adding or removing one.
-		OuyaSDK.registerMenuButtonUpListener((OuyaSDK.IMenuButtonUpListener)this);
-		OuyaSDK.registerMenuAppearingListener((OuyaSDK.IMenuAppearingListener)this);
-		OuyaSDK.registerPauseListener((OuyaSDK.IPauseListener)this);
-		OuyaSDK.registerResumeListener((OuyaSDK.IResumeListener)this);
+		OuyaSDK.registerMenuButtonUpListener(this);
+		OuyaSDK.registerMenuAppearingListener(this);
+		OuyaSDK.registerPauseListener(this);
+		OuyaSDK.registerResumeListener(this);
 	}
 
 	public virtual void OnDestroy() {
-		OuyaSDK.unregisterMenuButtonUpListener((OuyaSDK.IMenuButtonUpListener)this);
-		OuyaSDK.unregisterMenuAppearingListener((OuyaSDK.IMenuAppearingListener)this);
-		OuyaSDK.unregisterPauseListener((OuyaSDK.IPauseListener)this);
-		OuyaSDK.unregisterResumeListener((OuyaSDK.IResumeListener)this);
+		OuyaSDK.unregisterMenuButtonUpListener(this);
+		OuyaSDK.unregisterMenuAppearingListener(this);
+		OuyaSDK.unregisterPauseListener(this);
+		OuyaSDK.unregisterResumeListener(this);
 	}
 
 	public virtual void OuyaMenuButtonUp() {
 		// Logs the current method's signature, so each callback names itself without a
 		// hand-written string.
-		UnityEngine.Debug.Log((object)MethodBase.GetCurrentMethod().ToString());
+		UnityEngine.Debug.Log(MethodBase.GetCurrentMethod().ToString());
 	}
 
 	public virtual void OuyaMenuAppearing() {
-		UnityEngine.Debug.Log((object)MethodBase.GetCurrentMethod().ToString());
+		UnityEngine.Debug.Log(MethodBase.GetCurrentMethod().ToString());
 	}
 
 	public virtual void OuyaOnPause() {
-		UnityEngine.Debug.Log((object)MethodBase.GetCurrentMethod().ToString());
+		UnityEngine.Debug.Log(MethodBase.GetCurrentMethod().ToString());
 	}
 
 	public virtual void OuyaOnResume() {
-		UnityEngine.Debug.Log((object)MethodBase.GetCurrentMethod().ToString());
+		UnityEngine.Debug.Log(MethodBase.GetCurrentMethod().ToString());
 	}
 }

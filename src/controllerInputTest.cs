@@ -8,7 +8,7 @@ public class controllerInputTest : UnityEngine.MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		((UnityEngine.Component)this).guiText.text = myGuiText;
+		guiText.text = myGuiText;
 		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Joystick1Button0)) {
 			myGuiText = "Ouya O key pressed";
 		}
