@@ -48,10 +48,8 @@ public class gpsMinimap : MonoBehaviour
 		if (target != null)
 		{
 			//we invert it so it is relative to the car and not lagging behind
-			/// ZZZZZZ
-			float zzzz = target.position.z/ mapscl;
-			/// XXXXXX
-			float xxxx = target.position.x/ mapscl;
+			float mapOffsetZ = target.position.z/ mapscl;
+			float mapOffsetX = target.position.x/ mapscl;
 
 			//we are moving the green area, because higher X moves the image lower and higher Y moves to the left,
 			//we need a reverse :(
@@ -60,7 +58,7 @@ public class gpsMinimap : MonoBehaviour
 			float diff = (1-mapzoom)/2;
 			// Centres the zoomed window: with mapzoom 0.25 the offset starts at 0.375, then shifts
 			// by world position divided by 2000.
-			circ.renderer.materials[0].SetTextureOffset("_MainTex", new Vector2(diff+xxxx, diff+zzzz));
+			circ.renderer.materials[0].SetTextureOffset("_MainTex", new Vector2(diff+mapOffsetX, diff+mapOffsetZ));
 			circ.renderer.materials[0].SetTextureScale("_MainTex", new Vector2(mapzoom, mapzoom));
 			
 			//compas
