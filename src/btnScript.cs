@@ -26,7 +26,7 @@ public class btnScript : MonoBehaviour
 	/// Seconds left of the click flash; set to 0.25 on press and counted down in Update.
 	/// </summary>
 	protected float clicked;
-	protected Color txtcolor;
+	protected Color defaultTxtColor;
 	public Color myCustomColor = new Color(0.96f, 0.72f, 0.0f);
 
 	protected bool selected;
@@ -50,7 +50,7 @@ public class btnScript : MonoBehaviour
 			transform.FindChild("txt").renderer.material.color = txtColor;
 		}
 
-		txtcolor = new Color(0.96f, 0.72f, 0.0f);
+		defaultTxtColor = new Color(0.96f, 0.72f, 0.0f);
 	}
 	/// <summary>
 	/// Touches that begin are raycast through the last camera in Camera.allCameras, so the GUI
@@ -92,7 +92,7 @@ public class btnScript : MonoBehaviour
 					transform.FindChild("plane1x1").renderer.material.color = Color.black;
 				}else
 				{
-					transform.FindChild("txt").renderer.material.color = txtcolor;
+					transform.FindChild("txt").renderer.material.color = defaultTxtColor;
 				}
 			}else
 			{
@@ -104,7 +104,7 @@ public class btnScript : MonoBehaviour
 					transform.FindChild("plane1x1").renderer.material.color = Color.Lerp(Color.black, txtHLcolor, clicked*4);
 				}else
 				{
-					transform.FindChild("txt").renderer.material.color = Color.Lerp(txtcolor, myCustomColor, clicked*4);
+					transform.FindChild("txt").renderer.material.color = Color.Lerp(defaultTxtColor, myCustomColor, clicked*4);
 				}
 			}
 		}
@@ -123,7 +123,7 @@ public class btnScript : MonoBehaviour
 			transform.FindChild("txt").renderer.material.color = txtHLcolor;
 		}else
 		{
-			transform.FindChild("plane1x1").renderer.material.color = txtcolor;
+			transform.FindChild("plane1x1").renderer.material.color = defaultTxtColor;
 			transform.FindChild("txt").renderer.material.color = myCustomColor;
 		}
 
@@ -145,7 +145,7 @@ public class btnScript : MonoBehaviour
 		}else
 		{
 			transform.FindChild("plane1x1").renderer.material.color = myCustomColor;
-			transform.FindChild("txt").renderer.material.color = txtcolor;
+			transform.FindChild("txt").renderer.material.color = defaultTxtColor;
 		}
 		selected = false;
 	}
